@@ -538,8 +538,12 @@ namespace KNmICSGCBD
 		{
 			g_valueA = valueA;
 			g_valueB = valueB;
-			// Every call replaces the channel without closing the previous one; later operations
-			// use the newest channel.
+			// The previous channel is aborted, not closed: after a connection loss it may be
+			// faulted, or its server gone. Later operations use the newest channel.
+			if(com != null)
+			{
+				((System.ServiceModel.IClientChannel)com).Abort();
+			}
 			com = new KactusDiscovery.ServiceWrapper<KNmICSGCBD.ServiceReference.IKNmICSGCWCF>(valueA, valueB).Channel;
 		}
 

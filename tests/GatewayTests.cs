@@ -4,6 +4,7 @@ namespace KNmICSGCBD.Tests
 	using System.IO;
 	using System.Net;
 	using System.Net.Sockets;
+	using System.Reflection;
 	using System.Runtime.InteropServices;
 	using System.ServiceModel;
 	using Xunit;
@@ -160,8 +161,10 @@ namespace KNmICSGCBD.Tests
 		{
 			Login("ana");
 			gateway.AsignaEmpresa(new object[] { "07" });
+			IClientChannel lost = (IClientChannel)typeof(KNmICSGC).GetField("com", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gateway);
 			RestartServer();
 			Assert.Equal(1, gateway.EjecutarSQL(new object[] { "SELECT 1" }, out dataOut, out error));
+			Assert.Equal(CommunicationState.Closed, lost.State);
 			RestartServer();
 			int count;
 			object parameters = DBNull.Value;
