@@ -37,7 +37,7 @@ namespace KNmICSGCBD
 			{
 				throw new COMException(fe.Message);
 			}
-			catch(System.ServiceModel.CommunicationException ce)
+			catch(System.ServiceModel.CommunicationException)
 			{
 				// One retry after reconnecting; if the retry or the reconnect fails again, that
 				// exception leaves this method unwrapped rather than as a COMException.
@@ -50,7 +50,7 @@ namespace KNmICSGCBD
 				}
 				return asu;
 			}
-			catch(System.TimeoutException te)
+			catch(System.TimeoutException)
 			{
 				InicializaServer();
 				object asu;
@@ -103,7 +103,7 @@ namespace KNmICSGCBD
 			{
 				throw new COMException(fe.Message);
 			}
-			catch(System.ServiceModel.CommunicationException ce)
+			catch(System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
 				object asu;
@@ -112,7 +112,7 @@ namespace KNmICSGCBD
 				Params = "";
 				return asu;
 			}
-			catch(System.TimeoutException te)
+			catch(System.TimeoutException)
 			{
 				InicializaServer();
 				object asu;
@@ -150,7 +150,7 @@ namespace KNmICSGCBD
 			{
 				throw new COMException(fe.Message);
 			}
-			catch(System.ServiceModel.CommunicationException ce)
+			catch(System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
 				return (object)(com.AS_DataRequest(ProviderName, dataAs));
@@ -178,7 +178,7 @@ namespace KNmICSGCBD
 			{
 				throw new COMException(fe.Message);
 			}
-			catch(System.ServiceModel.CommunicationException ce)
+			catch(System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
 
@@ -205,7 +205,7 @@ namespace KNmICSGCBD
 			{
 				throw new COMException(fe.Message);
 			}
-			catch(System.ServiceModel.CommunicationException ce)
+			catch(System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
 
@@ -232,7 +232,7 @@ namespace KNmICSGCBD
 			{
 				throw new COMException(fe.Message);
 			}
-			catch(System.ServiceModel.CommunicationException ce)
+			catch(System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
 
@@ -494,7 +494,7 @@ namespace KNmICSGCBD
 			{
 				throw new COMException(fe.Message);
 			}
-			catch(System.ServiceModel.CommunicationException ce)
+			catch(System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
 				// The input is cast again because the try block's local is out of scope inside the
@@ -505,7 +505,7 @@ namespace KNmICSGCBD
 				pDataOUT = (object)OutputDT;
 				return liResult;
 			}
-			catch(System.TimeoutException te)
+			catch(System.TimeoutException)
 			{
 				InicializaServer();
 				Object[] DataIN_As = (Object[])pDataIN;
