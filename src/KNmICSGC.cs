@@ -24,7 +24,7 @@ namespace KNmICSGCBD
 			try
 			{
 				object asu;
-				asu = (object)com.AS_ApplyUpdates(ProviderName,Delta,MaxErrors,out ErrorCount,ref OwnerData);
+				asu = com.AS_ApplyUpdates(ProviderName,Delta,MaxErrors,out ErrorCount,ref OwnerData);
 				if(asu == null)
 				{
 					// A null result from the service becomes DBNull so the COM caller receives a
@@ -43,7 +43,7 @@ namespace KNmICSGCBD
 				// exception leaves this method unwrapped rather than as a COMException.
 				InicializaServer();
 				object asu;
-				asu = (object)com.AS_ApplyUpdates(ProviderName,Delta,MaxErrors,out ErrorCount,ref OwnerData);
+				asu = com.AS_ApplyUpdates(ProviderName,Delta,MaxErrors,out ErrorCount,ref OwnerData);
 				if(asu == null)
 				{
 					return DBNull.Value;
@@ -54,7 +54,7 @@ namespace KNmICSGCBD
 			{
 				InicializaServer();
 				object asu;
-				asu = (object)com.AS_ApplyUpdates(ProviderName,Delta,MaxErrors,out ErrorCount,ref OwnerData);
+				asu = com.AS_ApplyUpdates(ProviderName,Delta,MaxErrors,out ErrorCount,ref OwnerData);
 				if(asu == null)
 				{
 					return DBNull.Value;
@@ -91,8 +91,8 @@ namespace KNmICSGCBD
 			try
 			{
 				object asu;
-				asu = (object)(com.AS_GetRecords(ProviderName,Count,out RecsOut,Options,CommandText,
-					ref paramAs, ref OwnerData));
+				asu = com.AS_GetRecords(ProviderName,Count,out RecsOut,Options,CommandText,
+					ref paramAs, ref OwnerData);
 				// Params is always reset to an empty string after a successful call, so the caller
 				// never gets back the array sent to the service.
 				Params = "";
@@ -107,8 +107,8 @@ namespace KNmICSGCBD
 			{
 				InicializaServer();
 				object asu;
-				asu = (object)(com.AS_GetRecords(ProviderName,Count,out RecsOut,Options,CommandText,
-					ref paramAs, ref OwnerData));
+				asu = com.AS_GetRecords(ProviderName,Count,out RecsOut,Options,CommandText,
+					ref paramAs, ref OwnerData);
 				Params = "";
 				return asu;
 			}
@@ -116,8 +116,8 @@ namespace KNmICSGCBD
 			{
 				InicializaServer();
 				object asu;
-				asu = (object)(com.AS_GetRecords(ProviderName,Count,out RecsOut,Options,CommandText,
-					ref paramAs, ref OwnerData));
+				asu = com.AS_GetRecords(ProviderName,Count,out RecsOut,Options,CommandText,
+					ref paramAs, ref OwnerData);
 				Params = "";
 				return asu;
 			}
@@ -153,7 +153,7 @@ namespace KNmICSGCBD
 			catch(System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
-				return (object)(com.AS_DataRequest(ProviderName, dataAs));
+				return com.AS_DataRequest(ProviderName, dataAs);
 			}
 			catch(System.TimeoutException te)
 			{
@@ -284,7 +284,7 @@ namespace KNmICSGCBD
 				Object[] lData_in = (Object[])p_data_in;
 				Object[] lData_out;
 				int lnResultado = com.ProgramLogin(lData_in, out lData_out, out p_txtError);
-				p_data_out = (object)lData_out;
+				p_data_out = lData_out;
 				return lnResultado;
 			}
 			catch(System.ServiceModel.FaultException fe)
@@ -321,7 +321,7 @@ namespace KNmICSGCBD
 			// receives an object[].
 			if(pDataIN is System.DBNull)
 			{
-				DataIN_As = (System.Object[]) new Object[]{"1że"};
+				DataIN_As = new Object[]{"1że"};
 			}
 			else
 			{
@@ -332,7 +332,7 @@ namespace KNmICSGCBD
 			{
 				Object[] lData_out;
 				int lnResultado = com.Generic(DataIN_As, out lData_out);
-				pDataOUT = (object)lData_out;
+				pDataOUT = lData_out;
 				return lnResultado;
 			}
 			
@@ -357,7 +357,7 @@ namespace KNmICSGCBD
 		{
 			try
 			{
-				return (System.DateTime)(com.BuscarFechaServidor());
+				return com.BuscarFechaServidor();
 			}
 			
 			catch(System.ServiceModel.FaultException fe)
@@ -409,7 +409,7 @@ namespace KNmICSGCBD
 				Object[] InputPrograma = (System.Object[]) pArrPrograma;
 				Object[] OuputPrograma;
 				com.BuscarPathProgramaArreglo(InputPrograma, pStParams, pStTipUsua, pStCodUsua, out OuputPrograma);
-				pDataOUT = (Object)OuputPrograma;
+				pDataOUT = OuputPrograma;
 			}
 			catch(System.ServiceModel.FaultException fe)
 			{
@@ -486,7 +486,7 @@ namespace KNmICSGCBD
 				Object[] DataIN_As = (Object[])pDataIN;
 				Object[] OutputDT;
 				int liResult = com.EjecutarSQL(DataIN_As, out OutputDT, out pStError);
-				pDataOUT = (object)OutputDT;
+				pDataOUT = OutputDT;
 				return liResult;
 			}
 			
@@ -502,7 +502,7 @@ namespace KNmICSGCBD
 				Object[] DataIN_As = (Object[])pDataIN;
 				Object[] OutputDT;
 				int liResult = com.EjecutarSQL(DataIN_As, out OutputDT, out pStError);
-				pDataOUT = (object)OutputDT;
+				pDataOUT = OutputDT;
 				return liResult;
 			}
 			catch(System.TimeoutException)
@@ -511,7 +511,7 @@ namespace KNmICSGCBD
 				Object[] DataIN_As = (Object[])pDataIN;
 				Object[] OutputDT;
 				int liResult = com.EjecutarSQL(DataIN_As, out OutputDT, out pStError);
-				pDataOUT = (object)OutputDT;
+				pDataOUT = OutputDT;
 				return liResult;
 			}
 			catch(Exception Ex)
