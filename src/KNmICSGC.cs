@@ -316,7 +316,7 @@ namespace KNmICSGCBD
 		public int Generic(System.Object pDataIN, out System.Object pDataOUT)
 		{
 			//En este punto se llama a la peticion del cliente Generic();
-			Object[] DataIN_As = default(Object[]);
+			Object[] DataIN_As;
 			// DBNull input is replaced with a fixed one-element array so the service always
 			// receives an object[].
 			if(pDataIN is System.DBNull)
@@ -433,8 +433,7 @@ namespace KNmICSGCBD
 			try
 			{
 				Object[] DataIN_As = (Object[]) pDataIN;
-				int liResult = com.GenerarRMT(DataIN_As);
-				return liResult;
+				return com.GenerarRMT(DataIN_As);
 			}
 			
 			catch(System.ServiceModel.FaultException fe)
