@@ -23,15 +23,15 @@ namespace KNmICSGCBD
 		{
 			try
 			{
-				object asu;
-				asu = com.AS_ApplyUpdates(ProviderName,Delta,MaxErrors,out ErrorCount,ref OwnerData);
-				if(asu == null)
+				object result;
+				result = com.AS_ApplyUpdates(ProviderName,Delta,MaxErrors,out ErrorCount,ref OwnerData);
+				if(result == null)
 				{
 					// A null result from the service becomes DBNull so the COM caller receives a
 					// defined value.
 					return DBNull.Value;
 				}
-				return asu;
+				return result;
 			}
 			catch(System.ServiceModel.FaultException fe)
 			{
@@ -42,24 +42,24 @@ namespace KNmICSGCBD
 				// One retry after reconnecting; if the retry or the reconnect fails again, that
 				// exception leaves this method unwrapped rather than as a COMException.
 				InicializaServer();
-				object asu;
-				asu = com.AS_ApplyUpdates(ProviderName,Delta,MaxErrors,out ErrorCount,ref OwnerData);
-				if(asu == null)
+				object result;
+				result = com.AS_ApplyUpdates(ProviderName,Delta,MaxErrors,out ErrorCount,ref OwnerData);
+				if(result == null)
 				{
 					return DBNull.Value;
 				}
-				return asu;
+				return result;
 			}
 			catch(System.TimeoutException)
 			{
 				InicializaServer();
-				object asu;
-				asu = com.AS_ApplyUpdates(ProviderName,Delta,MaxErrors,out ErrorCount,ref OwnerData);
-				if(asu == null)
+				object result;
+				result = com.AS_ApplyUpdates(ProviderName,Delta,MaxErrors,out ErrorCount,ref OwnerData);
+				if(result == null)
 				{
 					return DBNull.Value;
 				}
-				return asu;
+				return result;
 			}
 			catch(Exception Ex)
 			{
@@ -90,13 +90,13 @@ namespace KNmICSGCBD
 			}
 			try
 			{
-				object asu;
-				asu = com.AS_GetRecords(ProviderName,Count,out RecsOut,Options,CommandText,
+				object result;
+				result = com.AS_GetRecords(ProviderName,Count,out RecsOut,Options,CommandText,
 					ref paramAs, ref OwnerData);
 				// Params is always reset to an empty string after a successful call, so the caller
 				// never gets back the array sent to the service.
 				Params = "";
-				return asu;
+				return result;
 
 			}
 			catch(System.ServiceModel.FaultException fe)
@@ -106,20 +106,20 @@ namespace KNmICSGCBD
 			catch(System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
-				object asu;
-				asu = com.AS_GetRecords(ProviderName,Count,out RecsOut,Options,CommandText,
+				object result;
+				result = com.AS_GetRecords(ProviderName,Count,out RecsOut,Options,CommandText,
 					ref paramAs, ref OwnerData);
 				Params = "";
-				return asu;
+				return result;
 			}
 			catch(System.TimeoutException)
 			{
 				InicializaServer();
-				object asu;
-				asu = com.AS_GetRecords(ProviderName,Count,out RecsOut,Options,CommandText,
+				object result;
+				result = com.AS_GetRecords(ProviderName,Count,out RecsOut,Options,CommandText,
 					ref paramAs, ref OwnerData);
 				Params = "";
-				return asu;
+				return result;
 			}
 			catch(Exception Ex)
 			{
@@ -407,9 +407,9 @@ namespace KNmICSGCBD
 			try
 			{
 				Object[] InputPrograma = (System.Object[]) pArrPrograma;
-				Object[] OuputPrograma;
-				com.BuscarPathProgramaArreglo(InputPrograma, pStParams, pStTipUsua, pStCodUsua, out OuputPrograma);
-				pDataOUT = OuputPrograma;
+				Object[] OutputPrograma;
+				com.BuscarPathProgramaArreglo(InputPrograma, pStParams, pStTipUsua, pStCodUsua, out OutputPrograma);
+				pDataOUT = OutputPrograma;
 			}
 			catch(System.ServiceModel.FaultException fe)
 			{
